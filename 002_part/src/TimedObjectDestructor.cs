@@ -1,0 +1,34 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class TimedObjectDestructor : MonoBehaviour
+{
+	public float timeOut;
+
+	public bool detachChildren;
+
+	public TimedObjectDestructor()
+	{
+		timeOut = 1f;
+	}
+
+	public virtual void Awake()
+	{
+		// Scheduled in Awake, so later changes to timeOut do not affect the delay.
+		Invoke("DestroyNow", timeOut);
+	}
+
+	public virtual void DestroyNow()
+	{
+		if (detachChildren)
+		{
+			transform.DetachChildren();
+		}
+		UnityEngine.Object.DestroyObject(gameObject);
+	}
+
+	public virtual void Main()
+	{
+	}
+}
