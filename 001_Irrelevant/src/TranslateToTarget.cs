@@ -1,4 +1,5 @@
 using UnityEngine;
+using Irrelevant;
 /// <summary>
 /// Slides and grows between the start position and the target; z always stays at the start z.
 /// </summary>
