@@ -60,10 +60,10 @@ public class PartsTests {
 		Assert.Equal(new Color(1.0f, 0.0f, 0.0f, 0.0f), material.GetColor("_TintColor"));
 		glow.FadeIn();
 		Engine.Run(1.0f);
-		Assert.InRange(material.GetColor("_TintColor").a, glow._maxAlpha * 0.8f, glow._maxAlpha);
+		Assert.Equal(glow._maxAlpha, material.GetColor("_TintColor").a);
 		glow.FadeOut();
 		Engine.Run(1.0f);
-		Assert.InRange(material.GetColor("_TintColor").a, 0.0f, glow._maxAlpha * 0.2f);
+		Assert.Equal(0.0f, material.GetColor("_TintColor").a);
 	}
 
 	[Fact]
@@ -96,6 +96,7 @@ public class PartsTests {
 		recorder.RecordValue(0.15f, new Vector3(3.0f, -2.0f, 3.0f));
 		Assert.Equal(new Vector3(1.0f, 2.0f, 3.0f), recorder.GetValue(0.09f));
 		Assert.Equal(new Vector3(3.0f, -2.0f, 3.0f), recorder.GetValue(0.19f));
+		Assert.Equal(new Vector3(3.0f, -2.0f, 3.0f), recorder.GetValue(9.0f));
 		Assert.Equal(2.1f, recorder.GetExtentX(), 4);
 		Assert.Equal(4.1f, recorder.GetExtentY(), 4);
 		Assert.Equal(1.95f, recorder.GetMiddleX(), 4);
@@ -279,6 +280,7 @@ public class PartsTests {
 		Assert.InRange(floats.Min(), -1.0f, 1.0f);
 		Assert.InRange(floats.Max(), floats.Min() + 0.1f, 1.0f);
 		Assert.True(graphs.Count > 100);
+		Assert.InRange(graphs.Min(), -5.1f, -4.5f);
 		Assert.True(particles.particleCount >= 151);
 	}
 

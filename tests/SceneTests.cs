@@ -34,8 +34,11 @@ public class SceneTests {
 	public void AFullScanShowsOneEntrysResultAndSharesIt() {
 		Run("touch 240 400", "wait 1");
 		Assert.False(_main._idleText.gameObject.active);
-		Assert.StartsWith(Language.Get("COLLECTING_DATA"), _main._touchText.Text);
-		Run("wait 4");
+		string collecting = _main._touchText.Text;
+		Assert.StartsWith(Language.Get("COLLECTING_DATA"), collecting);
+		Run("wait 0.5");
+		Assert.NotEqual(collecting, _main._touchText.Text);
+		Run("wait 3.5");
 		Assert.StartsWith(Language.Get("ANALYZING.TEXT1"), _main._analyzeText.Text);
 		Assert.Equal(-20.0f, Camera.main.transform.position.x);
 		Run("release", "wait 2");
@@ -93,5 +96,7 @@ public class SceneTests {
 		Assert.Contains("MdotM interstitial shown", _output.ToString());
 		AssertIdle();
 		Assert.Equal(Color.black, _main._resultBackground.Color);
+		Run("touch 240 400", "wait 4.4");
+		Assert.InRange(Camera.main.transform.position.x, -19.0f, -1.0f);
 	}
 }

@@ -19,10 +19,8 @@ public class GlowBehaviour : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		_fader.Update(Time.deltaTime);
-		// The tint is written only while fading, so the last frame before the clamp may leave the
-		// alpha slightly short of the target.
 		if (_fader.IsFading()) {
+			_fader.Update(Time.deltaTime);
 			Color color = new Color(1.0f, 0.0f, 0.0f, _fader.GetValue());
 			renderer.material.SetColor("_TintColor", color);	
 		}

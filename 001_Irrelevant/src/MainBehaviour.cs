@@ -167,6 +167,7 @@ public class MainBehaviour : MonoBehaviour {
 		
 		_state = State.IDLE;
 		Camera.main.transform.position = _cameraStartPosition;
+		_cameraFader.SetTo(_cameraStartPosition.x);
 		_particleObject.emit = false;
 		_particleScan2.enableEmission = false;
 		_bar1.SetActiveRecursively(false);
@@ -239,8 +240,6 @@ public class MainBehaviour : MonoBehaviour {
 			_particleScan2.transform.position = new Vector3(routPos.x,routPos.y, _particleScan2.transform.position.z);
 		}
 		
-		// _points is reset to empty every half second and nothing else writes it, so the suffix is
-		// always empty.
 		_touchText.Text = Language.Get("COLLECTING_DATA")+_points;
 	}
 	
@@ -407,10 +406,10 @@ public class MainBehaviour : MonoBehaviour {
 	void UpdateGuiHelpTimer() {
 		_guiHelpTimer += Time.deltaTime;
 		if (_guiHelpTimer > 0.5f) {
-			_points = string.Empty;
 			_guiHelpTimer = 0.0f;
 			// Cycles 0 to 3 every half second.
 			_numPoints = (_numPoints + 1) % 4;
+			_points = new string('.', _numPoints);
 		}
 	}
 }

@@ -11,6 +11,7 @@ public class MovementRecorder {
 	float _minY;
 	float _maxY;
 	bool _firstValuesSet;
+	int _lastIndex;
 	
 	public MovementRecorder() {
 
@@ -27,12 +28,14 @@ public class MovementRecorder {
 		_minY = -0.1f;
 		_maxY = 0.1f;
 		_firstValuesSet = false;
+		_lastIndex = 0;
 	}
 	
 	public void RecordValue(float time, Vector3 pos) {
 		_x[(int)(time*10.0f)] = pos.x;
 		_y[(int)(time*10.0f)] = pos.y;
 		_z[(int)(time*10.0f)] = pos.z;
+		_lastIndex = (int)(time*10.0f);
 		
 		if (_firstValuesSet) {
 			_minX = pos.x<_minX ? pos.x : _minX;
@@ -52,10 +55,9 @@ public class MovementRecorder {
 	
 	public Vector3 GetValue(float time) {
 		int index = (int)(time*10.0f);
-		// Times past the end of the buffer return the last slot; that slot may never have been
-		// written and then holds zero.
-		if (index >= _x.Length)
-			return new Vector3(_x[_x.Length-1], _y[_y.Length-1], _z[_z.Length-1]);
+		// Times past the last sample recorded hold that sample.
+		if (index > _lastIndex)
+			index = _lastIndex;
 		return new Vector3() {
 			x = _x[index],
 			y = _y[index],

@@ -43,9 +43,7 @@ public class SinGraph : MonoBehaviour {
 		for (int i=0; i<(int)frameTime; i++) {
 			_currentPosition += (Mathf.Sin(_sinTimer+Time.deltaTime)*0.5f+0.5f)*_speed*moveMultipler;
 			
-			// This wrap never fires with the default negative speed, because the position only
-			// moves down from _maxX.
-			if (_currentPosition > _maxX)
+			if (_currentPosition < _maxX)
 				_currentPosition = _minX;
 		
 			float height = Mathf.Sin(_speed1*_timer)+Mathf.Sin(_speed2*_timer+2.0f)+Mathf.Sin(_speed3*_timer+1.0f);
