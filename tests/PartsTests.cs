@@ -131,11 +131,13 @@ public class PartsTests {
 
 	[Fact]
 	public void ParseJSONReadsNestedObjectsAndListsAsStrings() {
-		Hashtable json = JSON.ParseJSON("{\"name\":\"hen\",\"mood\":{\"title\":\"Joy\"},\"eggs\":[\"a\",\"b\"],\"age\":12}");
+		Hashtable json = JSON.ParseJSON("{\"name\":\"hen\",\"mood\":{\"title\":\"Joy\"},\"eggs\":[\"a\",\"b\"],\"hens\":[{\"n\":\"1\"},{\"n\":\"2\"}],\"age\":12}");
 		Assert.Equal("hen", json["name"]);
 		Assert.Equal("Joy", ((Hashtable)json["mood"])["title"]);
 		Assert.Equal(new ArrayList { "a", "b" }, (ArrayList)json["eggs"]);
+		Assert.Equal(2, ((ArrayList)json["hens"]).Count);
 		Assert.Equal("12", json["age"]);
+		Assert.Equal(5, json.Count);
 	}
 
 	[Fact]

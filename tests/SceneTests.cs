@@ -83,6 +83,14 @@ public class SceneTests {
 	}
 
 	[Fact]
+	public void EscapeInTheAnalysisStopsItAndGoesBackToIdle() {
+		Run("touch 240 400", "wait 5", "release", "escape", "wait 3");
+		AssertIdle();
+		Assert.False(_main._particleObjectAnalize.enableEmission);
+		Assert.False(_main._particleObjectAnalyzePart2.enableEmission);
+	}
+
+	[Fact]
 	public void EscapeInIdleQuits() {
 		Run("escape");
 		Assert.True(Engine.quit);

@@ -4,7 +4,7 @@ using System.Collections;
 public class JSON : MonoBehaviour {
 	/// <summary>
 	/// Every value, quoted or not, is stored as a string. Null json throws at json.Length; an empty
-	/// string yields a table holding "" under key "".
+	/// string yields an empty table.
 	/// </summary>
 	public static Hashtable ParseJSON (string json) {
 		Hashtable result = new Hashtable();
@@ -64,7 +64,7 @@ public class JSON : MonoBehaviour {
 				}
 				isList = true;
 			}else if(c == "]"[0] || c == "}"[0]){
-				if(storedQuotes || current != null){
+				if(storedQuotes || current != string.Empty){
 					if(isList){
 						listStack.Add(current);
 					}else{
@@ -90,7 +90,7 @@ public class JSON : MonoBehaviour {
 				storedQuotes = false;
 				current = string.Empty;
 			}else if(c == ","[0]){
-				if(storedQuotes || current != null){
+				if(storedQuotes || current != string.Empty){
 					if(isList){
 						listStack.Add(current);
 					}else{
@@ -105,7 +105,7 @@ public class JSON : MonoBehaviour {
 			}
 		}
 
-		if(storedQuotes || current != null){
+		if(storedQuotes || current != string.Empty){
 			if(isList){
 				listStack.Add(current);
 			}else{

@@ -176,6 +176,9 @@ public class MainBehaviour : MonoBehaviour {
 		_idleText.gameObject.SetActiveRecursively(true);
 		_touchText.gameObject.SetActiveRecursively(false);
 		_particleObjectAnalyzePart2.enableEmission = false;
+		// An analysis left early is stopped, so its later steps do not turn its emitters on in idle.
+		StopCoroutine("StartAnalyzing");
+		_particleObjectAnalize.enableEmission = false;
 		
 		_phase1Hendl.PlayAnim(0);
 		// The result sprites are set to black so they are hidden before the next colour fade.

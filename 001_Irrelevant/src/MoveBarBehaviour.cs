@@ -12,8 +12,8 @@ public class MoveBarBehaviour : MonoBehaviour {
 	// Use this for initialization
 	void Awake () {
 		_startPosition = transform.position;
-		// Random phase so the bars are out of step with each other.
-		_timer = UnityEngine.Random.value*100.0f;
+		// Random phase within one pass, so the bars are out of step with each other.
+		_timer = UnityEngine.Random.value*Mathf.Abs(_moveDistance)/_speed;
 	}
 	
 	// Use this for initialization

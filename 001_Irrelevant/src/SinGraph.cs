@@ -35,9 +35,9 @@ public class SinGraph : MonoBehaviour {
 		
 		// The frame is split into about 100 substeps per second of frame time, with at least one.
 		float frameTime = Time.deltaTime/1.0f*100.0f;
-		// Each substep moves by 1/100 of the speed, so the total per frame is independent of the
-		// frame rate.
-		float moveMultipler = Time.deltaTime/frameTime;
+		// Each substep moves by its share of the frame time, so the total per second is independent
+		// of the frame rate.
+		float moveMultipler = Time.deltaTime/Math.Max((int)frameTime, 1);
 		frameTime = Math.Max(frameTime, 1.0f);
 		
 		for (int i=0; i<(int)frameTime; i++) {

@@ -15,7 +15,7 @@ public class ButtonMoreAppWallHtmlScript : MonoBehaviour
 	public virtual void Start()
 	{
 		gui = (GUITexture)GetComponent(typeof(GUITexture));
-		// Kept so a cancelled touch can undo the black tint set on press.
+		// Kept so the end of a touch, or its cancel, can undo the black tint set on press.
 		originalColor = gui.color;
 	}
 
@@ -37,7 +37,7 @@ public class ButtonMoreAppWallHtmlScript : MonoBehaviour
 					Application.OpenURL("http://ad.leadboltads.net/show_app_wall?section_id=123456789");
 				}
 			}
-			if (touches[i].phase == TouchPhase.Canceled)
+			if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled)
 			{
 				gui.color = originalColor;
 			}

@@ -26,6 +26,7 @@ namespace UnityEngine {
 		class Routine {
 			public MonoBehaviour owner;
 			public IEnumerator steps;
+			public string name;
 			public float resumeTime;
 		}
 
@@ -85,12 +86,17 @@ namespace UnityEngine {
 				Frame();
 		}
 
-		internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps) {
+		internal static void StartRoutine(MonoBehaviour owner, IEnumerator steps, string name) {
 			Routine r = new Routine();
 			r.owner = owner;
 			r.steps = steps;
+			r.name = name;
 			_routines.Add(r);
 			Step(r);
+		}
+
+		internal static void StopRoutines(MonoBehaviour owner, string name) {
+			_routines.RemoveAll(r => r.owner == owner && r.name == name);
 		}
 
 		static void Step(Routine r) {
@@ -222,11 +228,18 @@ namespace UnityEngine {
 		/// Runs the named method up to its first yield now and on in frame time.
 		/// </summary>
 		public void StartCoroutine(string methodName) {
-			Engine.StartRoutine(this, (IEnumerator)Send(methodName));
+			Engine.StartRoutine(this, (IEnumerator)Send(methodName), methodName);
+		}
+
+		/// <summary>
+		/// Every coroutine that StartCoroutine began with that name on this script ends at once.
+		/// </summary>
+		public void StopCoroutine(string methodName) {
+			Engine.StopRoutines(this, methodName);
 		}
 
 		public void Invoke(string methodName, float time) {
-			Engine.StartRoutine(this, Delay(methodName, time));
+			Engine.StartRoutine(this, Delay(methodName, time), null);
 		}
 
 		IEnumerator Delay(string methodName, float time) {
