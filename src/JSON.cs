@@ -75,14 +75,14 @@ public class JSON : MonoBehaviour {
 					current = string.Empty;
 				}
 
-				object temp = hashStack[hashStack.Count - 1];
+				object parent = hashStack[hashStack.Count - 1];
 				hashStack.RemoveAt(hashStack.Count - 1);
 
-				if(temp is Hashtable){
-					result = (Hashtable)temp;
+				if(parent is Hashtable){
+					result = (Hashtable)parent;
 					isList = false;
 				}else{
-					listStack = (ArrayList)temp;
+					listStack = (ArrayList)parent;
 					isList = true;
 				}
 			}else if(c == ":"[0]){

@@ -234,13 +234,13 @@ public class MainBehaviour : MonoBehaviour {
 			Ray ray	= Camera.main.ScreenPointToRay(touchPos);
 			// Projects the touch point a fixed distance along the ray so the effect follows the
 			// finger.
-			Vector3 routPos = ray.GetPoint(Camera.main.transform.position.z+1.0f);
+			Vector3 worldPos = ray.GetPoint(Camera.main.transform.position.z+1.0f);
 			
 			// Samples are stored at tenths of a second of touch time, e.g. 2.34 s goes to slot 23.
-			_movementRecorder.RecordValue(_timer, routPos);
+			_movementRecorder.RecordValue(_timer, worldPos);
 			
-			_particleObject.transform.position = new Vector3(routPos.x,routPos.y, _particleObject.transform.position.z);
-			_particleScan2.transform.position = new Vector3(routPos.x,routPos.y, _particleScan2.transform.position.z);
+			_particleObject.transform.position = new Vector3(worldPos.x,worldPos.y, _particleObject.transform.position.z);
+			_particleScan2.transform.position = new Vector3(worldPos.x,worldPos.y, _particleScan2.transform.position.z);
 		}
 		
 		_touchText.Text = Language.Get("COLLECTING_DATA")+_points;

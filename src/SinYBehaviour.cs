@@ -17,9 +17,9 @@ public class SinYBehaviour : MonoBehaviour {
 	public void Update () {
 		_timer += Time.deltaTime*_timeFactor;
 		float newX = _startPosition.x+Mathf.Sin(_timer)*_multipler;
-		Vector3 camPos = gameObject.transform.position;
+		Vector3 position = gameObject.transform.position;
 		// Only x is driven here; y and z keep their current values.
-		gameObject.transform.position = new Vector3(newX, camPos.y,camPos.z);
+		gameObject.transform.position = new Vector3(newX, position.y,position.z);
 	}
 	
 }

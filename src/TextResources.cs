@@ -6,10 +6,9 @@ public class TextResources
     private List<Entry> _entries = new List<Entry>();
     public Entry GetRandomEntry()
     {
-        // Random.Range with int arguments excludes the upper bound, so k is 0..Count-1. With no
-        // entries this is 0 and the indexer throws, so Awake must have run first.
-        int k = Random.Range(0, _entries.Count);
-        return _entries[k];
+        // Random.Range with int arguments excludes the upper bound, so the index is 0..Count-1. With
+        // no entries this is 0 and the indexer throws, so Awake must have run first.
+        return _entries[Random.Range(0, _entries.Count)];
     }
     /// <summary>
     /// This class is not a MonoBehaviour, so Unity never calls this; the owner must call it once. A
