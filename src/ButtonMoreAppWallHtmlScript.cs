@@ -43,8 +43,4 @@ public class ButtonMoreAppWallHtmlScript : MonoBehaviour
 			}
 		}
 	}
-
-	public virtual void Main()
-	{
-	}
 }

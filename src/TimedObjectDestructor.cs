@@ -27,8 +27,4 @@ public class TimedObjectDestructor : MonoBehaviour
 		}
 		UnityEngine.Object.DestroyObject(gameObject);
 	}
-
-	public virtual void Main()
-	{
-	}
 }
